@@ -1,0 +1,12 @@
+using System.Reflection;
+
+namespace libmpv.FastJson.Extend
+{
+    /// <summary>
+    /// Public instance members only; non-public and static members are left out.
+    /// </summary>
+    internal static class BindingFlagsEx
+    {
+        internal static readonly BindingFlags All = BindingFlags.Public | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
+    }
+}

@@ -1,0 +1,125 @@
+using libmpv.OSDB.Models;
+using System.Collections.Generic;
+namespace libmpv.OSDB.Helpers
+{
+  /// <summary>
+  /// Static catalogue of the language codes offered for subtitle searches.
+  /// </summary>
+  public class Languages
+  {
+    /// <summary>
+    /// The first entry, "all", is a pseudo-language meaning no language filter. It is not a real
+    /// code, so code that walks this list as real languages must skip it. The rest are sorted by
+    /// display name, not by code, so a lookup by code has to scan the list. Several languages have
+    /// more than one entry with different codes, such as three Portuguese, three Spanish and three
+    /// Chinese variants. A new entry should go in its alphabetical place by name so pickers stay
+    /// ordered. The array behind this field cannot be swapped out, but each entry's Code and
+    /// Language have public setters, so changing one changes it for every user of the list.
+    /// </summary>
+    public static readonly IEnumerable<SubtitleLanguage> AllLanguages =
+                new[]
+                {
+                        new SubtitleLanguage("all", "All"),
+                        new SubtitleLanguage("abk", "Abkhazian"),
+                        new SubtitleLanguage("afr", "Afrikaans"),
+                        new SubtitleLanguage("alb", "Albanian"),
+                        new SubtitleLanguage("ara", "Arabic"),
+                        new SubtitleLanguage("arg", "Aragonese"),
+                        new SubtitleLanguage("arm", "Armenian"),
+                        new SubtitleLanguage("asm", "Assamese"),
+                        new SubtitleLanguage("ast", "Asturian"),
+                        new SubtitleLanguage("aze", "Azerbaijani"),
+                        new SubtitleLanguage("baq", "Basque"),
+                        new SubtitleLanguage("bel", "Belarusian"),
+                        new SubtitleLanguage("ben", "Bengali"),
+                        new SubtitleLanguage("bos", "Bosnian"),
+                        new SubtitleLanguage("bre", "Breton"),
+                        new SubtitleLanguage("bul", "Bulgarian"),
+                        new SubtitleLanguage("bur", "Burmese"),
+                        new SubtitleLanguage("cat", "Catalan"),
+                        new SubtitleLanguage("chi", "Chinese (simplified)"),
+                        new SubtitleLanguage("zht", "Chinese (traditional)"),
+                        new SubtitleLanguage("zhe", "Chinese bilingual"),
+                        new SubtitleLanguage("hrv", "Croatian"),
+                        new SubtitleLanguage("cze", "Czech"),
+                        new SubtitleLanguage("dan", "Danish"),
+                        new SubtitleLanguage("prs", "Dari"),
+                        new SubtitleLanguage("dut", "Dutch"),
+                        new SubtitleLanguage("eng", "English"),
+                        new SubtitleLanguage("epo", "Esperanto"),
+                        new SubtitleLanguage("est", "Estonian"),
+                        new SubtitleLanguage("ext", "Extremaduran"),
+                        new SubtitleLanguage("fin", "Finnish"),
+                        new SubtitleLanguage("fre", "French"),
+                        new SubtitleLanguage("gla", "Gaelic"),
+                        new SubtitleLanguage("glg", "Galician"),
+                        new SubtitleLanguage("geo", "Georgian"),
+                        new SubtitleLanguage("ger", "German"),
+                        new SubtitleLanguage("ell", "Greek"),
+                        new SubtitleLanguage("heb", "Hebrew"),
+                        new SubtitleLanguage("hin", "Hindi"),
+                        new SubtitleLanguage("hun", "Hungarian"),
+                        new SubtitleLanguage("ice", "Icelandic"),
+                        new SubtitleLanguage("ibo", "Igbo"),
+                        new SubtitleLanguage("ind", "Indonesian"),
+                        new SubtitleLanguage("ina", "Interlingua"),
+                        new SubtitleLanguage("gle", "Irish"),
+                        new SubtitleLanguage("ita", "Italian"),
+                        new SubtitleLanguage("jpn", "Japanese"),
+                        new SubtitleLanguage("kan", "Kannada"),
+                        new SubtitleLanguage("kaz", "Kazakh"),
+                        new SubtitleLanguage("khm", "Khmer"),
+                        new SubtitleLanguage("kor", "Korean"),
+                        new SubtitleLanguage("kur", "Kurdish"),
+                        new SubtitleLanguage("lav", "Latvian"),
+                        new SubtitleLanguage("lit", "Lithuanian"),
+                        new SubtitleLanguage("ltz", "Luxembourgish"),
+                        new SubtitleLanguage("mac", "Macedonian"),
+                        new SubtitleLanguage("may", "Malay"),
+                        new SubtitleLanguage("mal", "Malayalam"),
+                        new SubtitleLanguage("mni", "Manipuri"),
+                        new SubtitleLanguage("mar", "Marathi"),
+                        new SubtitleLanguage("mon", "Mongolian"),
+                        new SubtitleLanguage("mne", "Montenegrin"),
+                        new SubtitleLanguage("nav", "Navajo"),
+                        new SubtitleLanguage("nep", "Nepali"),
+                        new SubtitleLanguage("sme", "Northern Sami"),
+                        new SubtitleLanguage("nor", "Norwegian"),
+                        new SubtitleLanguage("oci", "Occitan"),
+                        new SubtitleLanguage("ori", "Odia"),
+                        new SubtitleLanguage("per", "Persian"),
+                        new SubtitleLanguage("pol", "Polish"),
+                        new SubtitleLanguage("por", "Portuguese"),
+                        new SubtitleLanguage("pob", "Portuguese (BR)"),
+                        new SubtitleLanguage("pom", "Portuguese (MZ)"),
+                        new SubtitleLanguage("pus", "Pushto"),
+                        new SubtitleLanguage("rum", "Romanian"),
+                        new SubtitleLanguage("rus", "Russian"),
+                        new SubtitleLanguage("sat", "Santali"),
+                        new SubtitleLanguage("scc", "Serbian"),
+                        new SubtitleLanguage("snd", "Sindhi"),
+                        new SubtitleLanguage("sin", "Sinhalese"),
+                        new SubtitleLanguage("slo", "Slovak"),
+                        new SubtitleLanguage("slv", "Slovenian"),
+                        new SubtitleLanguage("som", "Somali"),
+                        new SubtitleLanguage("spa", "Spanish"),
+                        new SubtitleLanguage("spn", "Spanish (EU)"),
+                        new SubtitleLanguage("spl", "Spanish (LA)"),
+                        new SubtitleLanguage("swa", "Swahili"),
+                        new SubtitleLanguage("swe", "Swedish"),
+                        new SubtitleLanguage("syr", "Syriac"),
+                        new SubtitleLanguage("tgl", "Tagalog"),
+                        new SubtitleLanguage("tam", "Tamil"),
+                        new SubtitleLanguage("tat", "Tatar"),
+                        new SubtitleLanguage("tel", "Telugu"),
+                        new SubtitleLanguage("tha", "Thai"),
+                        new SubtitleLanguage("tok", "Toki Pona"),
+                        new SubtitleLanguage("tur", "Turkish"),
+                        new SubtitleLanguage("tuk", "Turkmen"),
+                        new SubtitleLanguage("ukr", "Ukrainian"),
+                        new SubtitleLanguage("urd", "Urdu"),
+                        new SubtitleLanguage("vie", "Vietnamese"),
+                        new SubtitleLanguage("wel", "Welsh"),
+                };
+  }
+}
