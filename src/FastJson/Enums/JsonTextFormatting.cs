@@ -1,0 +1,11 @@
+namespace libmpv.FastJson.Enums
+{
+    public enum JsonTextFormatting
+    {
+        None,
+        /// <summary>
+        /// Members and items each on their own line.
+        /// </summary>
+        Indented
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace libmpv.FastJson.Extend
+{
+    internal abstract class ReflectionDelegateFactory
+    {
+        public abstract object CreateDefaultConstructor(Type type);
+    }
+}

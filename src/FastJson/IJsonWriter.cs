@@ -1,0 +1,9 @@
+using System;
+
+namespace libmpv.FastJson
+{
+    internal interface IJsonWriter : IDisposable
+    {
+        void Write(object value);
+    }
+}
