@@ -1,6 +1,8 @@
 using libmpv.Extensions;
 using libmpv.OpenSubtitlesApi.Backend;
 using libmpv.OpenSubtitlesApi.XmlRpc;
+using libmpv.OSDB;
+using libmpv.OSDB.Backend;
 using System;
 using System.Threading.Tasks;
 
@@ -223,16 +225,16 @@ namespace libmpv.OpenSubtitlesApi.Models
 
                     // A fresh client is created and disposed for each download, so no connection
                     // state is shared between Subtitles instances.
-                    using (var client = new Osdb())
+                    using (var client = new OsdbClient())
                     {
-                        // Passes this result itself so the client can read its link or ids; the
-                        // chosen fileName, not SubFileName, decides the saved name.
-                        downloadedFile = await client.DownloadSubtitleAsync(this, downloadsDir, fileName);
+                        // Fetches this result's download link; the chosen fileName, not
+                        // SubFileName, decides the saved name.
+                        downloadedFile = await client.DownloadSubtitleToPathAsync(SubDownloadLink, downloadsDir, fileName);
                     }
                 }
                 catch { }
 
-                // Null when the download threw; otherwise whatever path DownloadSubtitleAsync
+                // Null when the download threw; otherwise whatever path DownloadSubtitleToPathAsync
                 // returned.
                 return downloadedFile;
             }).ConfigureAwait(false);
