@@ -66,8 +66,7 @@ namespace libmpv.FastJson
                     {
                         if (!prop.CanRead || prop.GetIndexParameters().Length > 0)
                             continue;
-                        var attrib = Attribute.GetCustomAttribute(prop, typeof(JsonPropertyAttribute), true) as JsonPropertyAttribute;
-                        WriteMember(ref first, attrib?.Name ?? prop.Name, prop.GetValue(value, null), depth + 1);
+                        WriteMember(ref first, JsonPropertyAttribute.NameOf(prop), prop.GetValue(value, null), depth + 1);
                     }
                     Close('}', first, depth);
                     break;

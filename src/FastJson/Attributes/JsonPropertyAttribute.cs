@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 namespace libmpv.FastJson.Attributes
 {
@@ -14,5 +15,11 @@ namespace libmpv.FastJson.Attributes
         {
             this.Name = name;
         }
+
+        /// <summary>
+        /// The property's name in JSON: its JsonProperty name, else the property's name.
+        /// </summary>
+        internal static string NameOf(PropertyInfo property)
+            => (GetCustomAttribute(property, typeof(JsonPropertyAttribute), true) as JsonPropertyAttribute)?.Name ?? property.Name;
     }
 }
