@@ -103,7 +103,10 @@ namespace libmpv.CommandLineArgs
                     // Always uses the next argument as the value, even when it is another option,
                     // so "-a -b 1" gives a = "-b" and leaves "1" as a loose argument.
                     var val = args[i += 1].TrimFast();
-                    dic[name] = val;
+                    // A lone "-" or "--" has no name and is not stored, so it can't match an option
+                    // whose short name is empty.
+                    if (!name.IsEmpty())
+                        dic[name] = val;
                     continue;
                 }
 

@@ -17,7 +17,7 @@ namespace libmpv.FastJson
     // the total size of the current buffer.
     private int _length;
     public char[] InternalBuffer => _buffer;
-    public bool IsEmpty => _buffer == null;
+    public bool IsEmpty => _position == 0;
     public int Length
     {
       [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -34,8 +34,8 @@ namespace libmpv.FastJson
     {
       if (capacity <= 0)
       {
-        // A capacity of zero or less asks for an int.MaxValue-sized array.
-        capacity = int.MaxValue;
+        // A capacity of zero or less starts empty; the first Append grows the buffer.
+        capacity = 0;
       }
       _length = capacity;
       _buffer = new char[capacity];
