@@ -126,7 +126,7 @@ namespace libmpv.CommandLineArgs
             if (value.IsEmpty())
                 return null;
 
-            if (!WayTypeConverter.TryGetValue(type, out var func))
+            if (!TypeConverters.TryGetValue(type, out var func))
                 return null;
 
             return func(value);

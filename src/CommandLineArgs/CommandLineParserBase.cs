@@ -16,7 +16,7 @@ namespace libmpv.CommandLineArgs
         /// <summary>
         /// A value that doesn't convert gives null, so the property keeps its initial value.
         /// </summary>
-        protected static readonly Dictionary<Type, Func<string, object?>> WayTypeConverter = new Dictionary<Type, Func<string, object?>>
+        protected static readonly Dictionary<Type, Func<string, object?>> TypeConverters = new Dictionary<Type, Func<string, object?>>
         {
             { typeof(string), s => s },
             { typeof(bool), s => bool.TryParse(s, out var v) ? v : null },
