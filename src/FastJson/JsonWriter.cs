@@ -62,7 +62,7 @@ namespace libmpv.FastJson
                     }
                     first = true;
                     _output.Write('{');
-                    foreach (var prop in value.GetType().GetProperties(BindingFlagsEx.All))
+                    foreach (var prop in value.GetType().GetProperties(BindingFlagsEx.PublicInstance))
                     {
                         if (!prop.CanRead || prop.GetIndexParameters().Length > 0)
                             continue;

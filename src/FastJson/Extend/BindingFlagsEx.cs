@@ -7,6 +7,6 @@ namespace libmpv.FastJson.Extend
     /// </summary>
     internal static class BindingFlagsEx
     {
-        internal static readonly BindingFlags All = BindingFlags.Public | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
+        internal static readonly BindingFlags PublicInstance = BindingFlags.Public | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
     }
 }
