@@ -34,11 +34,10 @@ namespace libmpv.FastJson.Extend
                 }
                 try
                 {
-                    Type typeFromHandle = typeof(object);
                     Expression body = Expression.New(type);
                     // Boxes value types, so a struct Point becomes an object matching
                     // Func<object>.
-                    body = EnsureCastExpression(body, type, typeFromHandle);
+                    body = EnsureCastExpression(body, type, typeof(object));
                     result = (Func<object>)Expression.Lambda(typeof(Func<object>), body, new ParameterExpression[0]).Compile();
                     DelegateStore.Store[tName] = result;
                     return result.Invoke();

@@ -12,14 +12,10 @@ namespace libmpv.OpenSubtitlesApi.Helper
         /// </summary>
         public static string GetHash(string filename)
         {
-            string result;
-
             using (Stream input = File.OpenRead(filename))
             {
-                result = ToHexadecimal(ComputeMovieHash(input));
+                return ToHexadecimal(ComputeMovieHash(input));
             }
-
-            return result;
         }
 
         /// <summary>
